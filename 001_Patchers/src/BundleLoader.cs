@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using UnityEngine;
+using BepInEx;
+
+internal class BundleLoader
+{
+    public static AssetBundle RTLCBundle;
+    public static bool TryLoadBundle() {
+        try {
+            var modFolderPath1 = Path.Combine(Paths.BepInExRootPath, "plugins", $"Calraria-RTLC_Russian_Translation", "RTLC", "Bundles", "rtlc.main");
+            var modFolderPath2 = Path.Combine(Paths.BepInExRootPath, "plugins", $"RTLC", "Bundles", "rtlc.main");
+
+            // The nested plugin folder layout is checked first, so when both layouts hold the
+            // bundle, the nested copy is the one loaded.
+            if (File.Exists(modFolderPath1)) {
+                // A file that exists but fails to load may still return true, leaving RTLCBundle
+                // without a usable bundle.
+                RTLCBundle = AssetBundle.LoadFromFile(modFolderPath1);
+                return true;
+            }
+            if (File.Exists(modFolderPath2)) {
+                RTLCBundle = AssetBundle.LoadFromFile(modFolderPath2);
+                return true;
+            }
+            return false;
+        } catch (Exception e) {
+            Console.WriteLine(e);
+            return false;
+        }
+    }
+    public static bool TrySetTexture(ref Texture2D originalTexture, string textureName) {
+        try {
+            if (textureName == "")
+                return false;
+            // Calling this before TryLoadBundle succeeds makes RTLCBundle null; the exception is
+            // caught and reported as false.
+            var texture = RTLCBundle.LoadAsset<Texture2D>(textureName);
+            if (texture == null) return false;
+            // The texture's pixels are replaced in place by round-tripping the bundle image
+            // through PNG.
+            originalTexture.LoadImage(texture.EncodeToPNG());
+            originalTexture.mipMapBias = -1;
+            return true;
+        } catch (Exception e) {
+            Console.WriteLine(e);
+            return false;
+        }
+    }
+}
