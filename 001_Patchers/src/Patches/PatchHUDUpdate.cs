@@ -12,6 +12,7 @@ namespace Patches
         [HarmonyPostfix]
         private static void PostfixUpdate(HUDManager __instance)
         {
+            Translator.TranslateLoading();
             // Skips when disabled or before a local player exists.
             if (!(Configuration.EnableWeightPatch.Value && __instance != null) || GameNetworkManager.Instance.localPlayerController == null) return;
             // Extra weight above 1 is clamped to 0..100 and scaled by 47.6271; for example
