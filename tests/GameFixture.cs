@@ -5,7 +5,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using BepInEx;
-using BepInEx.Configuration;
 using Xunit;
 
 /// <summary>
@@ -55,10 +54,20 @@ public class GameFixture
             stream.Write(image, 0, image.Length);
     }
 
-    /// <summary>A switch of the loaded plug-in with this GUID, as its settings hold it.</summary>
-    public ConfigEntry<bool> Switch(string guid, string section, string key)
+    /// <summary>Runs the action with a switch of the loaded plug-in with this GUID set to value.</summary>
+    public void WithSwitch(string guid, string section, string key, bool value, Action action)
     {
-        return Plugins.Single(p => p.GetType().GetCustomAttribute<BepInPlugin>().GUID == guid).Config.Bind(section, key, true, "");
+        var entry = Plugins.Single(p => p.GetType().GetCustomAttribute<BepInPlugin>().GUID == guid).Config.Bind(section, key, true, "");
+        var before = entry.Value;
+        entry.Value = value;
+        try
+        {
+            action();
+        }
+        finally
+        {
+            entry.Value = before;
+        }
     }
 }
 

@@ -106,26 +106,18 @@ public class PluginTests
         Assert.Empty(other.EncodeToPNG());
         Assert.Equal(0, other.mipMapBias);
 
-        var textures = game.Switch("RTLC", "Русификатор", "Русские Текстуры");
-        textures.Value = false;
-        try
+        game.WithSwitch("RTLC", "Русификатор", "Русские Текстуры", false, () =>
         {
             var later = new Texture2D { name = "MainSign" };
             new StartOfRound().SceneManager_OnLoadComplete1();
             Assert.Empty(later.EncodeToPNG());
-        }
-        finally
-        {
-            textures.Value = true;
-        }
+        });
     }
 
     [Fact]
     public void Clock_Shows24HourTimeWithTheTimeOfDay()
     {
-        var clock = game.Switch("RTLC", "Дополнительно", "24-часовой формат");
-        clock.Value = true;
-        try
+        game.WithSwitch("RTLC", "Дополнительно", "24-часовой формат", true, () =>
         {
             var hud = new HUDManager();
             // Half a minute past each minute, so the float product never falls short of it.
@@ -135,11 +127,7 @@ public class PluginTests
                 hud.SetClock((minutes - 360 + 0.5f) / 1080f, 18f);
                 Assert.Equal(shown, hud.clockNumber.text);
             }
-        }
-        finally
-        {
-            clock.Value = false;
-        }
+        });
     }
 
     [Fact]
@@ -155,17 +143,11 @@ public class PluginTests
         Assert.Equal("0 кг", hud.weightCounter.text);
 
         player.carryWeight = 1.5f;
-        var kilograms = game.Switch("RTLC", "Дополнительно", "Киллограмы");
-        kilograms.Value = false;
-        try
+        game.WithSwitch("RTLC", "Дополнительно", "Киллограмы", false, () =>
         {
             hud.Update();
             Assert.Equal("0 кг", hud.weightCounter.text);
-        }
-        finally
-        {
-            kilograms.Value = true;
-        }
+        });
 
         new GameNetworkManager();
         hud.Update();
@@ -201,17 +183,11 @@ public class PluginTests
         Assert.Equal(GameFixture.ModsImage, sign.EncodeToPNG());
         Assert.Equal(-1, sign.mipMapBias);
 
-        var textures = game.Switch("RTLC.Mods", "Русификатор", "Русские Текстуры");
-        textures.Value = false;
-        try
+        game.WithSwitch("RTLC.Mods", "Русификатор", "Русские Текстуры", false, () =>
         {
             var later = new Texture2D { name = "ModsSign" };
             new StartOfRound().SceneManager_OnLoadComplete1();
             Assert.Empty(later.EncodeToPNG());
-        }
-        finally
-        {
-            textures.Value = true;
-        }
+        });
     }
 }
