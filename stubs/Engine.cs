@@ -41,7 +41,7 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
-        public byte[] imageBytes = new byte[0];
+        private byte[] imageBytes = new byte[0];
         public float mipMapBias { get; set; }
 
         public bool LoadImage(byte[] data)
@@ -69,7 +69,7 @@ namespace UnityEngine
             {
                 using (var archive = ZipFile.OpenRead(path))
                 {
-                    var bundle = new AssetBundle { name = Path.GetFileName(path) };
+                    var bundle = new AssetBundle();
                     foreach (var entry in archive.Entries.Where(e => e.Name.EndsWith(".png")))
                     {
                         using (var stream = new MemoryStream())
