@@ -16,7 +16,7 @@ public class PluginTests
         this.game = game;
     }
 
-    /// <summary>The assemblies whose patches are on this method of the terminal.</summary>
+    /// <summary>The names of the assemblies whose patches are on this method of the terminal.</summary>
     private static string[] PatchOwners(string method)
     {
         var info = Harmony.GetPatchInfo(typeof(Terminal).GetMethod(method));
