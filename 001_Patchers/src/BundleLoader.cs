@@ -14,14 +14,12 @@ internal class BundleLoader
             // The nested plugin folder layout is checked first, so when both layouts hold the
             // bundle, the nested copy is the one loaded.
             if (File.Exists(modFolderPath1)) {
-                // A file that exists but fails to load may still return true, leaving RTLCBundle
-                // without a usable bundle.
                 RTLCBundle = AssetBundle.LoadFromFile(modFolderPath1);
-                return true;
+                return RTLCBundle != null;
             }
             if (File.Exists(modFolderPath2)) {
                 RTLCBundle = AssetBundle.LoadFromFile(modFolderPath2);
-                return true;
+                return RTLCBundle != null;
             }
             return false;
         } catch (Exception e) {

@@ -9,7 +9,7 @@ class BundleLoader
 
   /// <summary>
   /// Checks the folder named after the packaged mod first, then a plain RTLC plugin folder; the
-  /// first file found wins. Returns false when neither exists or loading throws.
+  /// first file found wins. Returns false when neither exists, it fails to load or loading throws.
   /// </summary>
   public static bool TryLoadBundle() {
     try {
@@ -18,7 +18,7 @@ class BundleLoader
       if (File.Exists(folderPath))
       {
         RTLCBundle = AssetBundle.LoadFromFile(folderPath);
-        return true;
+        return RTLCBundle != null;
       }
       else
       {
@@ -26,7 +26,7 @@ class BundleLoader
         if (File.Exists(folderPath3))
         {
           RTLCBundle = AssetBundle.LoadFromFile(folderPath3);
-          return true;
+          return RTLCBundle != null;
         }
       }
     } catch (Exception e) {
