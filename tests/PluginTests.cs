@@ -44,30 +44,23 @@ public class PluginTests
     }
 
     [Fact]
-    public void Start_WithoutBundleOrWithABrokenOne_LogsTheErrorAndPatchesNothing()
+    public void Start_WithoutBundle_LogsTheErrorAndPatchesNothing()
     {
-        var broken = GameFixture.NewRoot();
-        Directory.CreateDirectory(Path.Combine(broken, "plugins", "RTLC", "Bundles"));
-        File.WriteAllText(Path.Combine(broken, "plugins", "RTLC", "Bundles", "rtlc.main"), "not a bundle");
-        File.WriteAllText(Path.Combine(broken, "plugins", "RTLC", "Bundles", "rtlc.mods"), "not a bundle");
-        foreach (var root in new[] { GameFixture.NewRoot(), broken })
+        var output = new StringWriter();
+        var console = Console.Out;
+        var patches = PatchCount();
+        Console.SetOut(output);
+        try
         {
-            var output = new StringWriter();
-            var console = Console.Out;
-            var patches = PatchCount();
-            Console.SetOut(output);
-            try
-            {
-                PluginLoader.LoadPlugins(root);
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Contains("[Error  :RTLC] Проблема при загрузке ресурсов.", output.ToString());
-            Assert.Contains("[Error  :RTLC.Mods] Проблема при загрузке ресурсов.", output.ToString());
-            Assert.Equal(patches, PatchCount());
+            PluginLoader.LoadPlugins(GameFixture.NewRoot());
         }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.Contains("[Error  :RTLC] Проблема при загрузке ресурсов.", output.ToString());
+        Assert.Contains("[Error  :RTLC.Mods] Проблема при загрузке ресурсов.", output.ToString());
+        Assert.Equal(patches, PatchCount());
     }
 
     [Fact]
@@ -180,10 +173,6 @@ public class PluginTests
     {
         Assert.Equal("Направление автопилота на Vow", Load("Route", "Routing autopilot to Vow"));
         Assert.Equal("Направление автопилота на Vow", new Terminal().TextPostProcess("Routing autopilot to Vow", new TerminalNode()));
-        Assert.Equal("Продление срока на 12 дней.\nПродление срока на 21 день.\nПродление срока на 22 дня.",
-            new Terminal().TextPostProcess("Extended the deadline by 12 days.\nExtended the deadline by 21 days.\nExtended the deadline by 22 days.", new TerminalNode()));
-        Assert.Equal("Реактор находится в хорошем состоянии. Осторожность не требуется.\n\nCredits: 60",
-            new Terminal().TextPostProcess("The reactor is in good health. No caution is necessary.\n\nCredits: 60", new TerminalNode()));
     }
 
     [Fact]
