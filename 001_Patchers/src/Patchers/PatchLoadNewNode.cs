@@ -1,5 +1,4 @@
 using HarmonyLib;
-using UnityEngine;
 
 namespace Patchers
 {
@@ -11,7 +10,7 @@ namespace Patchers
         {
             // The node's display text is overwritten in place, so later loads of the same node
             // start from translated text.
-            if (Translator.TranslateNode((node as Object).name, node.displayText) is string translatedText)
+            if (Translator.TranslateNode(node.name, node.displayText) is string translatedText)
             {
                 node.displayText = translatedText;
             }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using HarmonyLib;
 using RTLC;
-using UnityEngine;
 
 namespace Patchers
 {
@@ -19,7 +18,7 @@ namespace Patchers
             {
                 // Keeps the untranslated display text that TranslateNode later matches line by
                 // line.
-                specialNodes.Add((node as Object).name, node.displayText);
+                specialNodes.Add(node.name, node.displayText);
             }
         }
     }

@@ -1,6 +1,5 @@
 using HarmonyLib;
 using RTLC;
-using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -18,7 +17,7 @@ namespace Patches
             // Extra weight above 1 is clamped to 0..100 and scaled by 47.6271; for example
             // carryWeight 1.5 gives 24 кг.
             var weight = Mathf.RoundToInt(Mathf.Clamp(GameNetworkManager.Instance.localPlayerController.carryWeight - 1f, 0f, 100f) * 47.6271f);
-            (__instance.weightCounter as TMP_Text).text = string.Format("{0} кг", weight);
+            __instance.weightCounter.text = string.Format("{0} кг", weight);
         }
     }
 }
