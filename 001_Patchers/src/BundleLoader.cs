@@ -8,8 +8,8 @@ internal class BundleLoader
     public static AssetBundle RTLCBundle;
     public static bool TryLoadBundle() {
         try {
-            var modFolderPath1 = Path.Combine(Paths.BepInExRootPath, "plugins", $"Calraria-RTLC_Russian_Translation", "RTLC", "Bundles", "rtlc.main");
-            var modFolderPath2 = Path.Combine(Paths.BepInExRootPath, "plugins", $"RTLC", "Bundles", "rtlc.main");
+            var modFolderPath1 = Path.Combine(Paths.BepInExRootPath, "plugins", "Calraria-RTLC_Russian_Translation", "RTLC", "Bundles", "rtlc.main");
+            var modFolderPath2 = Path.Combine(Paths.BepInExRootPath, "plugins", "RTLC", "Bundles", "rtlc.main");
 
             // The nested plugin folder layout is checked first, so when both layouts hold the
             // bundle, the nested copy is the one loaded.

@@ -13,7 +13,7 @@ class BundleLoader
   /// </summary>
   public static bool TryLoadBundle() {
     try {
-      var folderPath = (Path.Combine(Paths.BepInExRootPath, "plugins", "Calraria-RTLC_Russian_Translation_Mods", "RTLC", "Bundles", "rtlc.mods"));
+      var folderPath = Path.Combine(Paths.BepInExRootPath, "plugins", "Calraria-RTLC_Russian_Translation_Mods", "RTLC", "Bundles", "rtlc.mods");
 
       if (File.Exists(folderPath))
       {
@@ -22,7 +22,7 @@ class BundleLoader
       }
       else
       {
-        var folderPath3 = (Path.Combine(Paths.BepInExRootPath, "plugins", "RTLC", "Bundles", "rtlc.mods"));
+        var folderPath3 = Path.Combine(Paths.BepInExRootPath, "plugins", "RTLC", "Bundles", "rtlc.mods");
         if (File.Exists(folderPath3))
         {
           RTLCBundle = AssetBundle.LoadFromFile(folderPath3);

@@ -29,7 +29,6 @@ namespace RTLC
 
             // Загружаем конфиг
             Configuration.InitConfig(Config);
-            bool IsPatchEnabled = Configuration.IsPatchEnabled.Value;
 
             // Патчим все что заложено
             var PluginHarmony = new Harmony("com.rtlc.patcher");
