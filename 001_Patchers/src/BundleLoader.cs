@@ -8,17 +8,17 @@ internal class BundleLoader
     public static AssetBundle RTLCBundle;
     public static bool TryLoadBundle() {
         try {
-            var modFolderPath1 = Path.Combine(Paths.BepInExRootPath, "plugins", "Calraria-RTLC_Russian_Translation", "RTLC", "Bundles", "rtlc.main");
-            var modFolderPath2 = Path.Combine(Paths.BepInExRootPath, "plugins", "RTLC", "Bundles", "rtlc.main");
+            var packagedBundlePath = Path.Combine(Paths.BepInExRootPath, "plugins", "Calraria-RTLC_Russian_Translation", "RTLC", "Bundles", "rtlc.main");
+            var plainBundlePath = Path.Combine(Paths.BepInExRootPath, "plugins", "RTLC", "Bundles", "rtlc.main");
 
             // The nested plugin folder layout is checked first, so when both layouts hold the
             // bundle, the nested copy is the one loaded.
-            if (File.Exists(modFolderPath1)) {
-                RTLCBundle = AssetBundle.LoadFromFile(modFolderPath1);
+            if (File.Exists(packagedBundlePath)) {
+                RTLCBundle = AssetBundle.LoadFromFile(packagedBundlePath);
                 return RTLCBundle != null;
             }
-            if (File.Exists(modFolderPath2)) {
-                RTLCBundle = AssetBundle.LoadFromFile(modFolderPath2);
+            if (File.Exists(plainBundlePath)) {
+                RTLCBundle = AssetBundle.LoadFromFile(plainBundlePath);
                 return RTLCBundle != null;
             }
             return false;

@@ -13,19 +13,19 @@ class BundleLoader
   /// </summary>
   public static bool TryLoadBundle() {
     try {
-      var folderPath = Path.Combine(Paths.BepInExRootPath, "plugins", "Calraria-RTLC_Russian_Translation_Mods", "RTLC", "Bundles", "rtlc.mods");
+      var packagedBundlePath = Path.Combine(Paths.BepInExRootPath, "plugins", "Calraria-RTLC_Russian_Translation_Mods", "RTLC", "Bundles", "rtlc.mods");
 
-      if (File.Exists(folderPath))
+      if (File.Exists(packagedBundlePath))
       {
-        RTLCBundle = AssetBundle.LoadFromFile(folderPath);
+        RTLCBundle = AssetBundle.LoadFromFile(packagedBundlePath);
         return RTLCBundle != null;
       }
       else
       {
-        var folderPath3 = Path.Combine(Paths.BepInExRootPath, "plugins", "RTLC", "Bundles", "rtlc.mods");
-        if (File.Exists(folderPath3))
+        var plainBundlePath = Path.Combine(Paths.BepInExRootPath, "plugins", "RTLC", "Bundles", "rtlc.mods");
+        if (File.Exists(plainBundlePath))
         {
-          RTLCBundle = AssetBundle.LoadFromFile(folderPath3);
+          RTLCBundle = AssetBundle.LoadFromFile(plainBundlePath);
           return RTLCBundle != null;
         }
       }

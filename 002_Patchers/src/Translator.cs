@@ -29,16 +29,16 @@ class Translator
         {
             // Blank lines are collapsed in both texts so the original and translated lines pair up
             // by index.
-            string[] tempTextArr = Patchers.PatchTerminalAwake.specialNodes[nodeName].Replace("\n\n", "\n").Split('\n');
-            string[] transTextArr = Dictionaries.Nodes[nodeName].Replace("\n\n", "\n").Split('\n');
+            string[] originalStrings = Patchers.PatchTerminalAwake.specialNodes[nodeName].Replace("\n\n", "\n").Split('\n');
+            string[] translatedStrings = Dictionaries.Nodes[nodeName].Replace("\n\n", "\n").Split('\n');
 
             // Extra lines in the longer text are ignored, and empty lines are skipped so they
             // never replace anything.
-            for (int i = 0; i < tempTextArr.Length && i < transTextArr.Length; i++)
+            for (int i = 0; i < originalStrings.Length && i < translatedStrings.Length; i++)
             {
-                if (tempTextArr[i] != "" && transTextArr[i] != "")
+                if (originalStrings[i] != "" && translatedStrings[i] != "")
                 {
-                    nodeText = nodeText.Replace(tempTextArr[i], transTextArr[i]);
+                    nodeText = nodeText.Replace(originalStrings[i], translatedStrings[i]);
                 }
             }
             return nodeText;
