@@ -3,7 +3,7 @@ namespace Patchers
      static class PatchSettings
     {
           /// <summary>
-          /// Nothing in the shown code reads this value.
+          /// Nothing reads this value.
           /// </summary>
           public static bool IsPatchEnabled { get; set; }  = true; 
           
